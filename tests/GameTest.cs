@@ -1,0 +1,37 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts the game afresh, as the start does: no saved prefs, nothing left of the last scene.
+public abstract class GameTest {
+	protected GameTest() {
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "game-tests.prefs");
+		PlayerPrefs.DeleteAll();
+		GameData.bComeFromGamePlay = false;
+		ISN_Singleton<IOSInAppPurchaseManager>.Instance.paid = false;
+		Restart();
+	}
+
+	protected static UIManager ui {
+		get { return Program.ui; }
+	}
+
+	protected static GameData data {
+		get { return SingletonBehaviour<GameData>.instance; }
+	}
+
+	protected static void Tap(params string[] lines) {
+		foreach (string line in lines) {
+			Program.Do(line);
+		}
+	}
+
+	// Closes the game, saved prefs aside, and starts it again.
+	protected static void Restart() {
+		GameObject.scene.ToList().ForEach(go => Object.Destroy(go));
+		Program.LoadLevel();
+	}
+}
