@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -29,9 +30,19 @@ public abstract class GameTest {
 		}
 	}
 
+	// Taps and returns what the game logged meanwhile.
+	protected static string Log(params string[] lines) {
+		TextWriter stdout = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		Tap(lines);
+		Console.SetOut(stdout);
+		return log.ToString();
+	}
+
 	// Closes the game, saved prefs aside, and starts it again.
 	protected static void Restart() {
-		GameObject.scene.ToList().ForEach(go => Object.Destroy(go));
+		GameObject.scene.ToList().ForEach(go => UnityEngine.Object.Destroy(go));
 		Program.LoadLevel();
 	}
 }
