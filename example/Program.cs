@@ -37,7 +37,7 @@ public static class Program {
 		string[] words = line.Split(' ');
 		MethodInfo tap = typeof(UIManager).GetMethod(words[0], Type.EmptyTypes);
 		if (words[0] == "wait") {
-			Frames ((int)(float.Parse(words[1]) * 50));
+			Frames ((int)(float.Parse(words[1], CultureInfo.InvariantCulture) * 50));
 		}
 		else if (words[0] == "hit") {
 			PlayerInfo.get.isHit = true;

@@ -173,10 +173,9 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public bool mute, isPlaying;
+		public bool mute;
 
 		public void Play() {
-			isPlaying = true;
 		}
 	}
 
