@@ -659,7 +659,7 @@ public class UIManager : MonoBehaviour {
 	int hiScore = 0;
 	/// <summary>
 	/// The top global all-time score is loaded asynchronously; until OnScoresListLoaded succeeds,
-	/// hiScore stays 0. The handler is added each time this runs and is never removed.
+	/// hiScore stays 0. The handler is added each time this runs and removed when this manager is destroyed.
 	/// </summary>
 	void InitHiScore() {
 		hiScore = 0;
@@ -667,6 +667,10 @@ public class UIManager : MonoBehaviour {
             GameCenterManager.OnScoresListLoaded += OnScoresListLoaded;
             GameCenterManager.LoadScore(GlobalVals.GC_LB, 1, 10, GK_TimeSpan.ALL_TIME, GK_CollectionType.GLOBAL);
         }
+	}
+
+	void OnDestroy() {
+		GameCenterManager.OnScoresListLoaded -= OnScoresListLoaded;
 	}
 
 	public void OnLeaderboard() {

@@ -24,6 +24,7 @@ namespace UnityEngine {
 			obj.destroyed = true;
 			GameObject go = obj as GameObject;
 			if (go != null) {
+				go.SendMessage("OnDestroy");
 				GameObject.scene.Remove(go);
 				go.components.ForEach(c => c.destroyed = true);
 			}
