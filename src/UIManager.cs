@@ -533,9 +533,7 @@ public class UIManager : MonoBehaviour {
 	void CalRevive() {
 		// This works out to ctRevive / maxRevive; with maxRevive 5 and 3.2 seconds left the bar is
 		// at 0.64. maxRevive must not be 0.
-		float f = (100f / maxRevive) * ctRevive;
-		float a = f / 100f;
-		spProg.fillAmount = a;
+		spProg.fillAmount = (100f / maxRevive) * ctRevive / 100f;
 	}
 
 	public void ShowEndSummary() {
